@@ -1,0 +1,13 @@
+using System;
+
+[System.Serializable]
+public enum AppStores
+{
+	google,
+	amazon,
+	ios,
+	slideme,
+	opera,
+	samsung,
+	mobango,
+}

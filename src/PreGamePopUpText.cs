@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PreGamePopUpText : MonoBehaviour
+{
+	public virtual void Start()
+	{((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text = "tap on Screen to jump";
+	}
+	public virtual void Update()
+	{
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PreGamePopUpText_Player1 : MonoBehaviour
+{
+	public virtual void Start()
+	{((TextMesh)gameObject.GetComponent(typeof(TextMesh))).text = "Player 1 \n Tap Here";
+	}
+	public virtual void Main()
+	{
+	}
+}
