@@ -1,0 +1,207 @@
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The engine's part: builds the three levels and the two resources that the scripts expect, each
+/// object that they find by name, tag or public field, and no more. The art is left out.
+/// </summary>
+public static class Scenes {
+	/// <summary>
+	/// A new start: the levels, the resources, the ad and billing stand-ins, then the menu.
+	/// </summary>
+	public static void Boot(){
+		Engine.Reset();
+		Engine.levels["acc_mainMenuScene"] = MainMenuScene;
+		Engine.levels["acc_mainGameScene"] = MainGameScene;
+		Engine.levels["acc_mainGame_2Players"] = TwoPlayersScene;
+		Resources.Register("Particles_mine", Particles("Particles_mine"));
+		Resources.Register("Particles_+1sec", Particles("Particles_+1sec"));
+		Object.DontDestroyOnLoad(Add<ChartboostPersistentObject>(Obj("ChartboostPersistentObject")));
+		Object.DontDestroyOnLoad(Add<IAPPersistentObject>(Obj("IAPPersistentObject")));
+		Application.LoadLevel("acc_mainMenuScene");
+		Engine.Frame();
+	}
+
+	/// <summary>
+	/// Presses for one frame where the object is seen through the camera nearest it.
+	/// </summary>
+	public static void Tap(string path){
+		string[] names = path.Split('/');
+		Transform t = GameObject.Find(names[0]).transform;
+		if (names.Length > 1) t = t.Find(names[1]);
+		UnityEngine.Camera camera = Engine.Live<UnityEngine.Camera>().OrderBy(c => System.Math.Abs(c.transform.position.x - t.position.x) + System.Math.Abs(c.transform.position.y - t.position.y)).First();
+		Input.Press(t.position - camera.transform.position);
+		Engine.Frame();
+	}
+
+	static GameObject Obj(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null){
+		GameObject o = new GameObject(name);
+		if (parent != null) o.transform.parent = parent.transform;
+		o.transform.position = new Vector3(x, y, z);
+		return o;
+	}
+
+	static T Add<T>(GameObject o) where T : Component, new() {
+		return o.AddComponent<T>();
+	}
+
+	static GameObject Button(string name, float x, float y, GameObject parent = null){
+		GameObject o = Obj(name, x, y, -2, parent);
+		Add<Collider2D>(o);
+		return o;
+	}
+
+	static TextMesh Text(string name, float x, float y, GameObject parent = null){
+		return Add<TextMesh>(Obj(name, x, y, -1, parent));
+	}
+
+	static GameObject Particles(string name){
+		GameObject o = Obj(name);
+		Add<AudioSource>(o);
+		Add<ParicleDestroyScript>(o);
+		return o;
+	}
+
+	static Camera Camera(string name, float x, string tag){
+		Camera camera = Add<Camera>(Obj(name, x, 0, -10));
+		camera.gameObject.tag = tag;
+		return camera;
+	}
+
+	static void Sounds(){
+		Sounds sounds = Add<Sounds>(Obj("Sounds"));
+		sounds.touch = Add<AudioSource>(Obj("touch", 0, 0, 0, sounds.gameObject));
+		sounds.jump = Add<AudioSource>(Obj("jump", 0, 0, 0, sounds.gameObject));
+		sounds.dead = Add<AudioSource>(Obj("dead", 0, 0, 0, sounds.gameObject));
+		sounds.coinpickup = Add<AudioSource>(Obj("coinpickup", 0, 0, 0, sounds.gameObject));
+	}
+
+	static void MainMenuScene(){
+		Camera("Main Camera", 0, "MainCamera");
+		Sounds();
+		MainMenu menu = Add<MainMenu>(Obj("MainMenu"));
+		Button("1PlayGameButton", 0, 2);
+		Button("2PlayGameButton", 0, 0);
+		menu.exitGameButton = Button("ExitGameButton", 0, -2);
+		menu.restorePurchasesButton = Button("RestorePurchasesButton", 3, -2);
+		menu.removeAdsButton = Button("RemoveAdsButton", -3, -2);
+		PlayerMainMenuMoveScript figure = Add<PlayerMainMenuMoveScript>(Obj("MenuPlayer", 5, -4));
+		figure.startPoint = 6;
+		figure.endPoint = -6;
+		Add<playerRandomMovement>(Obj("MenuBubble", 0, -1));
+	}
+
+	/// <summary>
+	/// A spawner with its bases: a coin, a mine and, in the single-player game, a +1 s pickup.
+	/// </summary>
+	static GameObject Spanner(float x, bool withTimer){
+		SpannerScript spanner = Add<SpannerScript>(Obj("Spanner", x, 0));
+		spanner.spawnPosition = new Vector3(0, -2, 0);
+		GameObject coin = Obj("Coin");
+		coin.tag = "Apple";
+		GameObject mine = Obj("Mine");
+		mine.tag = "Mine";
+		Add<MineDestroyScript>(mine);
+		GameObject clock = Obj("Clock");
+		Add<TimerScript>(clock);
+		spanner.bases = withTimer ? new[] { coin, mine, clock } : new[] { coin, mine };
+		foreach (GameObject b in new[] { coin, mine, clock }) {
+			Add<Collider2D>(b).isTrigger = true;
+			Engine.Prefab(b);
+		}
+		return spanner.gameObject;
+	}
+
+	static T Player<T>(string name, float x, GameObject ground) where T : PlayerScript, new() {
+		GameObject o = Obj(name, x, -2);
+		o.tag = "Player";
+		Add<Rigidbody2D>(o);
+		Add<Collider2D>(o);
+		Add<Animator>(o);
+		Obj("GroundCheck", x, -2.5f, 0, o);
+		T player = Add<T>(o);
+		player.jumpForce = 300;
+		player.whatIsGround = 1 << ground.layer;
+		return player;
+	}
+
+	static GameObject Ground(float x){
+		GameObject ground = Obj("Ground", x, -3);
+		ground.layer = 8;
+		Add<Collider2D>(ground).size = new Vector2(20, 1);
+		return ground;
+	}
+
+	static void MainGameScene(){
+		Camera("Main Camera", 0, "MainCamera");
+		Sounds();
+		MainGame game = Add<MainGame>(Obj("MainGame"));
+		game.PreGamePopUp = Obj("PreGamePopUp", 0, 0, -3);
+		game.PreGamePopUp.tag = "PreGamePopUp";
+		Add<Collider2D>(game.PreGamePopUp).size = new Vector2(20, 12);
+		Add<PreGamePopUpText>(Text("PreGamePopUpText", 0, 0, game.PreGamePopUp).gameObject);
+		game.PausePopUp = Obj("PausePopUp", 0, 0, -1);
+		Button("ResumeButton", 0, 0, game.PausePopUp);
+		game.YourScorePopUp = Obj("YourScorePopUp", 0, 0, -1);
+		game.yourScoreGUI3DText = Text("YourScoreText", 0, 0, game.YourScorePopUp);
+		game.PostGamePopUp = Obj("PostGamePopUp", 0, 0, -1);
+		Button("PlayAgainButton", 0, 2, game.PostGamePopUp);
+		Button("MoreGamesButton", -3, 0, game.PostGamePopUp);
+		Button("MainMenuButton", 0, -2, game.PostGamePopUp);
+		game.rateGameButton = Button("RateGameButton", 3, 0, game.PostGamePopUp);
+		Button("RemoveAdsButton", 3, -2, game.PostGamePopUp);
+		game.pauseButton = Button("PauseButton", 8, 5);
+		game.oneJumpButton = Obj("OneJumpHint", -6, 4);
+		game.twoJumpButton = Obj("TwoJumpHint", -4, 4);
+		game.scoreInGame3DText = Text("CoinsText", -8, 5);
+		game.bestScoreGUI3DText = Text("BestText", 0, 5);
+		game.bestScore3DText = Text("BestScoreText", 4, 5);
+		Add<ReadyPopupScript>(game.PreGamePopUp).spanner1 = Spanner(6, true);
+		PlayerScript fish = Player<PlayerScript>("Fish", -3, Ground(0));
+		fish.xPositionToMoveTo = -2;
+		fish.xMoveSpeed = 1;
+		fish.fromWhereMove = -2;
+		Add<Collider>(Obj("TapDetectionBox")).size = new Vector2(20, 12);
+		PlayerLivesScript lives = Add<PlayerLivesScript>(Obj("Lives", -8, 4));
+		Add<SpriteRenderer>(lives.gameObject);
+		lives.life1 = new Sprite { name = "life1" };
+		lives.life2 = new Sprite { name = "life2" };
+		lives.life3 = new Sprite { name = "life3" };
+		fish.playerLivesScript = lives;
+	}
+
+	/// <summary>
+	/// Camera1 sees the left half of the screen (x below 0), camera2, 100 units on, the right.
+	/// </summary>
+	static void TwoPlayersScene(){
+		MainGame_2Players game = Add<MainGame_2Players>(Obj("MainGame_2Players"));
+		game.camera1 = Camera("Camera1", 0, "MainCamera");
+		game.camera2 = Camera("Camera2", 100, "Untagged");
+		Sounds();
+		game.PreGamePopUp = Obj("PreGamePopUp", 0, 0, -1);
+		Add<ReadyPopupScript_2Player>(game.PreGamePopUp);
+		Add<PreGamePopUpText_Player1>(Text("PreGamePopUpText1", -5, 0, game.PreGamePopUp).gameObject);
+		Add<PreGamePopUpText_Player2>(Text("PreGamePopUpText2", 105, 0, game.PreGamePopUp).gameObject);
+		game.PostGamePopUp = Obj("PostGamePopUp", 0, 0, -1);
+		Button("PlayAgainButton", -5, 2, game.PostGamePopUp);
+		Button("MoreGamesButton", -5, 0, game.PostGamePopUp);
+		Button("MainMenuButton", -5, -2, game.PostGamePopUp);
+		game.removeAdsButton = Button("RemoveAdsButton", 105, 0, game.PostGamePopUp);
+		game.rateGameButton = Button("RateGameButton", 105, -2, game.PostGamePopUp);
+		game.player1winPopUp = Obj("Player1WinPopUp", -5, 3);
+		game.player1loosePopUp = Obj("Player1LoosePopUp", -5, 3);
+		game.player2winPopUp = Obj("Player2WinPopUp", 105, 3);
+		game.player2loosePopUp = Obj("Player2LoosePopUp", 105, 3);
+		game.drawPopUp = Obj("DrawPopUp", 0, 3);
+		game.p1OneJumpButton = Obj("P1OneJumpHint", -8, 4);
+		game.p1TwoJumpButton = Obj("P1TwoJumpHint", -7, 4);
+		game.p2OneJumpButton = Obj("P2OneJumpHint", 108, 4);
+		game.p2TwoJumpButton = Obj("P2TwoJumpHint", 107, 4);
+		game.timer13DText = Text("Timer1Text", -2, 5);
+		game.timer23DText = Text("Timer2Text", 102, 5);
+		game.player1Score3DText = Text("Score1Text", -8, 5);
+		game.player2Score3DText = Text("Score2Text", 108, 5);
+		game.player1Wins3DText = Text("Wins1Text", -5, 5);
+		game.player2Wins3DText = Text("Wins2Text", 105, 5);
+	}
+}
