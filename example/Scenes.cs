@@ -89,6 +89,7 @@ public static class Scenes {
 		figure.startPoint = 6;
 		figure.endPoint = -6;
 		Add<playerRandomMovement>(Obj("MenuBubble", 0, -1));
+		Add<GameSettings>(Obj("GameSettings"));
 	}
 
 	/// <summary>
@@ -107,6 +108,7 @@ public static class Scenes {
 		spanner.bases = withTimer ? new[] { coin, mine, clock } : new[] { coin, mine };
 		foreach (GameObject b in new[] { coin, mine, clock }) {
 			Add<Collider2D>(b).isTrigger = true;
+			Add<BaseMoveScript>(b);
 			Engine.Prefab(b);
 		}
 		return spanner.gameObject;
@@ -203,5 +205,12 @@ public static class Scenes {
 		game.player2Score3DText = Text("Score2Text", 108, 5);
 		game.player1Wins3DText = Text("Wins1Text", -5, 5);
 		game.player2Wins3DText = Text("Wins2Text", 105, 5);
+		foreach (int number in new[] { 1, 2 }) {
+			float x = number == 1 ? -5 : 105;
+			Spanner(x + 4, false);
+			PlayerScript_2Players player = Player<PlayerScript_2Players>("Player" + number, x - 2, Ground(x));
+			player.playerNumber = number;
+			Add<Collider>(Obj("TapDetectionBox", x, 0, 0, player.gameObject)).size = new Vector2(10, 12);
+		}
 	}
 }

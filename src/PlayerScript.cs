@@ -9,8 +9,10 @@ public class PlayerScript : MonoBehaviour
 	public Transform groundCheck;
 	public float groundedRadius=0.2f;
 	public LayerMask whatIsGround;
+	public Camera playerCamera;
 	public virtual void Awake()
 	{
+	playerCamera = Camera.main;
 	groundCheck = transform.Find("GroundCheck");
 	anim = (Animator)(gameObject.GetComponent(typeof(Animator)));
 	mainGameScript = (MainGame)(GameObject.Find("MainGame").GetComponent(typeof(MainGame)));
@@ -34,7 +36,7 @@ public class PlayerScript : MonoBehaviour
 	// contact.
 	grounded = Physics2D.OverlapCircle(groundCheck.position,groundedRadius,whatIsGround);
 	for (int i=0; i < Input.touchCount; i++){
-	ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+	ray = playerCamera.ScreenPointToRay(Input.GetTouch(i).position);
 	if (Physics.Raycast(ray, out rayCastHit))
 	{
 	// Only touches whose ray hits the object named TapDetectionBox count as jumps.

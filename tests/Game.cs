@@ -40,6 +40,13 @@ public abstract class Game {
 		return Find<TextMesh>(name).text;
 	}
 
+	/// <summary>
+	/// A base of the spawner's, at x on the players' line.
+	/// </summary>
+	protected static GameObject Spawn(int index, float x){
+		return (GameObject)UnityEngine.Object.Instantiate(Find<SpannerScript>("Spanner").bases[index], new Vector3(x, -2, 0), Quaternion.identity);
+	}
+
 	protected static void Buy(){
 		Find<IAPPersistentObject>("IAPPersistentObject").paid = true;
 		Find("IAPPersistentObject").BroadcastMessage("TryToPurchaseProduct", 0);

@@ -91,4 +91,68 @@ public class SinglePlayerTests : Game {
 		Find("Lives").BroadcastMessage("UpdateHealth");
 		Assert.NotNull(Find("YourScorePopUp"));
 	}
+
+	[Fact]
+	public void PostGameButtonsUseTheStoreFromTheSettings(){
+		Load("acc_mainMenuScene");
+		Find<GameSettings>("GameSettings").appstore = AppStores.samsung;
+		Find("GameSettings").BroadcastMessage("Awake");
+		Scenes.Tap("1PlayGameButton");
+		Scenes.Tap("PreGamePopUp");
+		Find<MainGame>("MainGame").PostGamePopUp.SetActive(true);
+		Scenes.Tap("PostGamePopUp/RateGameButton");
+		Assert.Contains("open url: samsungapps://ProductDetail/", Printed);
+		Scenes.Tap("PostGamePopUp/MoreGamesButton");
+		Assert.Contains("open url: samsungapps://SellerDetail/", Printed);
+		PlayerPrefs.SetString("appstore", "unknown");
+		Scenes.Tap("PostGamePopUp/RateGameButton");
+		Scenes.Tap("PostGamePopUp/MoreGamesButton");
+		Assert.Equal(2, Printed.Split("open url").Length - 1);
+		Scenes.Tap("PostGamePopUp/RemoveAdsButton");
+		Assert.Contains("purchase refused", Printed);
+		MainGame game = Find<MainGame>("MainGame");
+		Scenes.Tap("PostGamePopUp/PlayAgainButton");
+		Assert.NotSame(game, Find<MainGame>("MainGame"));
+		Find<MainGame>("MainGame").PostGamePopUp.SetActive(true);
+		Scenes.Tap("PreGamePopUp");
+		Scenes.Tap("PostGamePopUp/MainMenuButton");
+		Assert.Equal("acc_mainMenuScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void BasesSlideLeftAtTheSpawnersSpeed(){
+		Scenes.Tap("PreGamePopUp");
+		GameObject coin = Spawn(0, 2);
+		Engine.Frame();
+		Assert.Equal(2 - 0.045f, coin.transform.position.x, 4);
+		Find<SpannerScript>("Spanner").moveSpeed = 0.1f;
+		Engine.Frame();
+		Assert.Equal(2 - 0.145f, coin.transform.position.x, 4);
+	}
+
+	[Fact]
+	public void CoinReachingThePlayerCountsAndGoes(){
+		Scenes.Tap("PreGamePopUp");
+		GameObject coin = Spawn(0, -1);
+		Engine.Run(0.5f);
+		Assert.Equal("Coins\n1", Text("CoinsText"));
+		Assert.Contains("sound: coinpickup", Printed);
+		Assert.False(coin);
+	}
+
+	[Fact]
+	public void MineSpinsThePlayerShowsParticlesAndEndsTheGame(){
+		Scenes.Tap("PreGamePopUp");
+		GameObject mine = Spawn(1, -1);
+		Engine.Run(0.5f);
+		Assert.False(mine);
+		Assert.False(Find<Collider2D>("Fish").enabled);
+		Assert.False(Find<Rigidbody2D>("Fish").fixedAngle);
+		Assert.Contains("sound: Particles_mine(Clone)", Printed);
+		Engine.Run(1);
+		Assert.Null(Find("Particles_mine(Clone)"));
+		Assert.Null(Find("YourScorePopUp"));
+		Engine.Run(1);
+		Assert.NotNull(Find("YourScorePopUp"));
+	}
 }

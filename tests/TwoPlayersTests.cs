@@ -9,7 +9,12 @@ public class TwoPlayersTests : Game {
 
 	MainGame_2Players Round { get { return Find<MainGame_2Players>("MainGame_2Players"); } }
 
+	/// <summary>
+	/// A round with no spawns, so only the tests' own scores count.
+	/// </summary>
 	void EndRound(){
+		Find("Spanner").SetActive(false);
+		Find("Spanner").SetActive(false);
 		Scenes.Tap("PreGamePopUp");
 		Engine.Run(30.1f);
 	}
@@ -94,5 +99,30 @@ public class TwoPlayersTests : Game {
 		Input.keyDown = KeyCode.Escape;
 		Engine.Frame();
 		Assert.Equal("acc_mainMenuScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EachPlayerJumpsOnItsOwnHalfScoresItsOwnCoinsAndIsKnockedOutByAMine(){
+		Rigidbody2D player1 = Find<Rigidbody2D>("Player1"), player2 = Find<Rigidbody2D>("Player2");
+		Scenes.Tap("Player1/TapDetectionBox");
+		Assert.True(player1.velocity.y > 0);
+		Assert.Equal(0, player2.velocity.y);
+		Scenes.Tap("Player2/TapDetectionBox");
+		Assert.True(player2.velocity.y > 0);
+		Spawn(0, player1.transform.position.x + 0.5f);
+		Engine.Frame();
+		Assert.Equal("Score\n1", Text("Score1Text"));
+		Assert.Equal("Score\n0", Text("Score2Text"));
+		Spawn(0, player2.transform.position.x + 0.5f);
+		Engine.Frame();
+		Assert.Equal("Score\n1", Text("Score2Text"));
+		Spawn(1, player1.transform.position.x + 0.5f);
+		Engine.Frame();
+		Assert.False(player1.collider2D.enabled);
+		Spawn(0, player1.transform.position.x + 0.5f);
+		Engine.Run(2.1f);
+		Assert.Contains("sound: Particles_mine(Clone)", Printed);
+		Assert.Equal("Score\n1", Text("Score1Text"));
+		Assert.Null(Find("PostGamePopUp"));
 	}
 }
