@@ -115,6 +115,8 @@ public class MainGame : MonoBehaviour {
 		gameOver = true;
 		pauseButton.SetActive(false);
 		YourScorePopUp.SetActive(true);
+		// A beaten best is saved first, so the popup and the GUI text below both show the new best.
+		if (scoreInGame > PlayerPrefs.GetInt("bestScore")) PlayerPrefs.SetInt("bestScore", scoreInGame);
 		yourScoreGUI3DText.text = "GameOver " + "\n\nCoins " + "\n" + scoreInGame + "\n" + "Best" + "\n" + PlayerPrefs.GetInt("bestScore");
 		
 		if(PlayerPrefs.GetInt("numberOfTimesPlayed") >= PlayerPrefs.GetInt("numberOfTimesNeededToPlayForRateGameToAppear")){
@@ -128,9 +130,6 @@ public class MainGame : MonoBehaviour {
 		Time.timeScale = 1.0f;
 		ShowChartBoostAd();
 		
-		// The best score is saved only after it is written into the popup, so a new record shows
-		// the previous best there and the new best on the GUI text below.
-		if (scoreInGame > PlayerPrefs.GetInt("bestScore")) PlayerPrefs.SetInt("bestScore", scoreInGame);
 		bestScoreGUI3DText.text = "Best" + "\n" + PlayerPrefs.GetInt("bestScore");
 
 		yield return new WaitForSeconds(2);

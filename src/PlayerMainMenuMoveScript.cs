@@ -15,7 +15,7 @@ public class PlayerMainMenuMoveScript : MonoBehaviour
 	// rather than the frame rate.
 	transform.Translate(new Vector3(-moveSpeed,0f,0f));
 	// Once past endPoint, the figure wraps back to startPoint and keeps its height and depth.
-	if(transform.position.x>=endPoint)
+	if(transform.position.x<=endPoint)
 	{
 	transform.position = new Vector3(startPoint,transform.position.y,transform.position.z);
 	}

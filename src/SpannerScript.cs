@@ -11,15 +11,16 @@ public class SpannerScript : MonoBehaviour
 	public float speedIncrease=0.01f;
 	public virtual void Start()
 	{
-	// The repeat interval is drawn once here, so later spawnMin and spawnMax changes do not reach
-	// it.
-	InvokeRepeating("Spawn",0.3f,Random.Range(spawnMin,spawnMax));
+	Invoke("Spawn",0.3f);
 	InvokeRepeating("DecreaseSpawnTime",3f,3f);
+	InvokeRepeating("IncreaseMoveSpeed",3f,3f);
 	}
 	public virtual void Spawn()
 	{
 	// Picks any element of bases; x follows the spawner, y and z come from spawnPosition.
 	Instantiate(bases[Random.Range(0,bases.GetLength(0))],new Vector3(transform.position.x, spawnPosition.y , spawnPosition.z),Quaternion.identity);
+	// The next spawn is drawn each time, so DecreaseSpawnTime's shrinking of the range reaches it.
+	Invoke("Spawn",Random.Range(spawnMin,spawnMax));
 	}
 	public virtual void IncreaseMoveSpeed()
 	{

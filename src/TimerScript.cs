@@ -16,8 +16,8 @@ public class TimerScript : MonoBehaviour
 	if(other.gameObject.name == "Fish")
 	{
 	Instantiate(particle_plusoneSec,transform.position,Quaternion.identity);
-	// Each pickup adds two units to the game's given time.
-	mainGameScript.givenTimeInGame =  mainGameScript.givenTimeInGame+2;
+	// Each pickup adds one unit to the game's given time.
+	mainGameScript.givenTimeInGame =  mainGameScript.givenTimeInGame+1;
 	Destroy(gameObject);
 	}
 	}

@@ -44,4 +44,16 @@ public class MenuTests : Game {
 		Scenes.Tap("RestorePurchasesButton");
 		Assert.Contains("restore refused", Printed);
 	}
+
+	[Fact]
+	public void MenuFigureWalksLeftAndWrapsAndTheOtherMovesEachSecond(){
+		Transform figure = Find("MenuPlayer").transform, other = Find("MenuBubble").transform;
+		Engine.Frame();
+		Assert.Equal(4.9f, figure.position.x, 4);
+		Engine.Run(2.3f);
+		Assert.InRange(figure.position.x, 5, 6);
+		Assert.InRange(other.position.x, -1.5f, 1.5f);
+		Assert.InRange(other.position.y, -3.3f, 0.1f);
+		Assert.NotEqual(-1, other.position.y);
+	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -154,5 +155,54 @@ public class SinglePlayerTests : Game {
 		Assert.Null(Find("YourScorePopUp"));
 		Engine.Run(1);
 		Assert.NotNull(Find("YourScorePopUp"));
+	}
+
+	[Fact]
+	public void SpawnsFollowTheShrinkingRangeAndBasesSpeedUpToTheirLimit(){
+		Scenes.Tap("PreGamePopUp");
+		SpannerScript spanner = Find<SpannerScript>("Spanner");
+		spanner.spawnMin = spanner.spawnMax = 0.5f;
+		Engine.Run(2);
+		Assert.Equal(4, Engine.Active().Count(o => o.name.EndsWith("(Clone)")));
+		spanner.spawnMin = 1;
+		spanner.spawnMax = 2;
+		Engine.Run(1.1f);
+		Assert.Equal(0.055f, spanner.moveSpeed, 4);
+		Engine.Run(9);
+		Assert.Equal(0.73f, spanner.spawnMin, 4);
+		Assert.Equal(1.76f, spanner.spawnMax, 4);
+		for (int i = 0; i < 30; i++) spanner.IncreaseMoveSpeed();
+		Assert.InRange(spanner.moveSpeed, 0.3f, 0.31f);
+	}
+
+	[Fact]
+	public void GameOverShowsCoinsAndBestSavesABeatenBestAndThenThePostGamePopup(){
+		Find("MainGame").BroadcastMessage("UpdateScoreInGame", 9);
+		Find("MainGame").BroadcastMessage("GameOver");
+		Assert.Equal("GameOver \n\nCoins \n9\nBest\n9", Text("YourScoreText"));
+		Assert.Equal("Best\n9", Text("BestText"));
+		Assert.Null(Find("PauseButton"));
+		Assert.Contains("ad asked for: ShowChartboostAd\n", Printed);
+		Assert.True(Find<MainGame>("MainGame").rateGameButton.activeSelf);
+		Engine.Run(2);
+		Assert.Null(Find("YourScorePopUp"));
+		Assert.NotNull(Find("PostGamePopUp"));
+		PlayerPrefs.SetInt("numberOfTimesNeededToPlayForRateGameToAppear", 9);
+		Load("acc_mainGameScene");
+		Find("MainGame").BroadcastMessage("UpdateScoreInGame", 2);
+		Find("MainGame").BroadcastMessage("GameOver");
+		Assert.Equal("GameOver \n\nCoins \n2\nBest\n9", Text("YourScoreText"));
+		Assert.Equal(9, PlayerPrefs.GetInt("bestScore"));
+		Assert.False(Find<MainGame>("MainGame").rateGameButton.activeSelf);
+	}
+
+	[Fact]
+	public void TimePickupAddsOneSecondShowsParticlesAndGoes(){
+		Scenes.Tap("PreGamePopUp");
+		GameObject clock = Spawn(2, -1);
+		Engine.Run(0.5f);
+		Assert.Equal(31, Find<MainGame>("MainGame").givenTimeInGame);
+		Assert.Contains("sound: Particles_+1sec(Clone)", Printed);
+		Assert.False(clock);
 	}
 }
