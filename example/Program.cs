@@ -9,6 +9,7 @@ string line;
 while (!Engine.quit && (line = Console.ReadLine()) != null) {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 	if (words.Length == 0) continue;
+	try {
 	switch (words[0]) {
 		case "tap": Scenes.Tap(words[1]); break;
 		case "key": Input.keyDown = KeyCode.Escape; Engine.Frame(); break;
@@ -22,5 +23,8 @@ while (!Engine.quit && (line = Console.ReadLine()) != null) {
 			}
 			break;
 		default: Console.WriteLine("commands: tap NAME | key escape | wait SECONDS | send NAME METHOD [NUMBER] | show"); break;
+	}
+	} catch (Exception) {
+		Console.WriteLine("no such active object, or a word missing: " + line);
 	}
 }
