@@ -16,8 +16,8 @@ public static class Scenes {
 		Engine.levels["acc_mainGame_2Players"] = TwoPlayersScene;
 		Resources.Register("Particles_mine", Particles("Particles_mine"));
 		Resources.Register("Particles_+1sec", Particles("Particles_+1sec"));
-		Object.DontDestroyOnLoad(Add<ChartboostPersistentObject>(Obj("ChartboostPersistentObject")));
-		Object.DontDestroyOnLoad(Add<IAPPersistentObject>(Obj("IAPPersistentObject")));
+		Object.DontDestroyOnLoad(Obj("ChartboostPersistentObject").AddComponent<ChartboostPersistentObject>());
+		Object.DontDestroyOnLoad(Obj("IAPPersistentObject").AddComponent<IAPPersistentObject>());
 		Application.LoadLevel("acc_mainMenuScene");
 		Engine.Frame();
 	}
@@ -41,74 +41,70 @@ public static class Scenes {
 		return o;
 	}
 
-	static T Add<T>(GameObject o) where T : Component, new() {
-		return o.AddComponent<T>();
-	}
-
 	static GameObject Button(string name, float x, float y, GameObject parent = null){
 		GameObject o = Obj(name, x, y, -2, parent);
-		Add<Collider2D>(o);
+		o.AddComponent<Collider2D>();
 		return o;
 	}
 
 	static TextMesh Text(string name, float x, float y, GameObject parent = null){
-		return Add<TextMesh>(Obj(name, x, y, -1, parent));
+		return Obj(name, x, y, -1, parent).AddComponent<TextMesh>();
 	}
 
 	static GameObject Particles(string name){
 		GameObject o = Obj(name);
-		Add<AudioSource>(o);
-		Add<ParicleDestroyScript>(o);
+		o.AddComponent<AudioSource>();
+		o.AddComponent<ParicleDestroyScript>();
 		return o;
 	}
 
 	static Camera Camera(string name, float x, string tag){
-		Camera camera = Add<Camera>(Obj(name, x, 0, -10));
+		Camera camera = Obj(name, x, 0, -10).AddComponent<Camera>();
 		camera.gameObject.tag = tag;
 		return camera;
 	}
 
 	static void Sounds(){
-		Sounds sounds = Add<Sounds>(Obj("Sounds"));
-		sounds.touch = Add<AudioSource>(Obj("touch", 0, 0, 0, sounds.gameObject));
-		sounds.jump = Add<AudioSource>(Obj("jump", 0, 0, 0, sounds.gameObject));
-		sounds.dead = Add<AudioSource>(Obj("dead", 0, 0, 0, sounds.gameObject));
-		sounds.coinpickup = Add<AudioSource>(Obj("coinpickup", 0, 0, 0, sounds.gameObject));
+		Sounds sounds = Obj("Sounds").AddComponent<Sounds>();
+		sounds.touch = Obj("touch", 0, 0, 0, sounds.gameObject).AddComponent<AudioSource>();
+		sounds.jump = Obj("jump", 0, 0, 0, sounds.gameObject).AddComponent<AudioSource>();
+		sounds.dead = Obj("dead", 0, 0, 0, sounds.gameObject).AddComponent<AudioSource>();
+		sounds.coinpickup = Obj("coinpickup", 0, 0, 0, sounds.gameObject).AddComponent<AudioSource>();
 	}
 
 	static void MainMenuScene(){
 		Camera("Main Camera", 0, "MainCamera");
 		Sounds();
-		MainMenu menu = Add<MainMenu>(Obj("MainMenu"));
+		MainMenu menu = Obj("MainMenu").AddComponent<MainMenu>();
 		Button("1PlayGameButton", 0, 2);
 		Button("2PlayGameButton", 0, 0);
 		menu.exitGameButton = Button("ExitGameButton", 0, -2);
 		menu.restorePurchasesButton = Button("RestorePurchasesButton", 3, -2);
 		menu.removeAdsButton = Button("RemoveAdsButton", -3, -2);
-		PlayerMainMenuMoveScript figure = Add<PlayerMainMenuMoveScript>(Obj("MenuPlayer", 5, -4));
+		PlayerMainMenuMoveScript figure = Obj("MenuPlayer", 5, -4).AddComponent<PlayerMainMenuMoveScript>();
 		figure.startPoint = 6;
 		figure.endPoint = -6;
-		Add<playerRandomMovement>(Obj("MenuBubble", 0, -1));
-		Add<GameSettings>(Obj("GameSettings"));
+		Obj("MenuBubble", 0, -1).AddComponent<playerRandomMovement>();
+		Obj("GameSettings").AddComponent<GameSettings>();
 	}
 
 	/// <summary>
 	/// A spawner with its bases: a coin, a mine and, in the single-player game, a +1 s pickup.
 	/// </summary>
 	static GameObject Spanner(float x, bool withTimer){
-		SpannerScript spanner = Add<SpannerScript>(Obj("Spanner", x, 0));
+		SpannerScript spanner = Obj("Spanner", x, 0).AddComponent<SpannerScript>();
 		spanner.spawnPosition = new Vector3(0, -2, 0);
 		GameObject coin = Obj("Coin");
 		coin.tag = "Apple";
 		GameObject mine = Obj("Mine");
 		mine.tag = "Mine";
-		Add<MineDestroyScript>(mine);
+		mine.AddComponent<MineDestroyScript>();
 		GameObject clock = Obj("Clock");
-		Add<TimerScript>(clock);
+		clock.AddComponent<TimerScript>();
 		spanner.bases = withTimer ? new[] { coin, mine, clock } : new[] { coin, mine };
 		foreach (GameObject b in new[] { coin, mine, clock }) {
-			Add<Collider2D>(b).isTrigger = true;
-			Add<BaseMoveScript>(b);
+			b.AddComponent<Collider2D>().isTrigger = true;
+			b.AddComponent<BaseMoveScript>();
 			Engine.Prefab(b);
 		}
 		return spanner.gameObject;
@@ -117,11 +113,11 @@ public static class Scenes {
 	static T Player<T>(string name, float x, GameObject ground) where T : PlayerScript, new() {
 		GameObject o = Obj(name, x, -2);
 		o.tag = "Player";
-		Add<Rigidbody2D>(o);
-		Add<Collider2D>(o);
-		Add<Animator>(o);
+		o.AddComponent<Rigidbody2D>();
+		o.AddComponent<Collider2D>();
+		o.AddComponent<Animator>();
 		Obj("GroundCheck", x, -2.5f, 0, o);
-		T player = Add<T>(o);
+		T player = o.AddComponent<T>();
 		player.jumpForce = 300;
 		player.whatIsGround = 1 << ground.layer;
 		return player;
@@ -130,18 +126,18 @@ public static class Scenes {
 	static GameObject Ground(float x){
 		GameObject ground = Obj("Ground", x, -3);
 		ground.layer = 8;
-		Add<Collider2D>(ground).size = new Vector2(20, 1);
+		ground.AddComponent<Collider2D>().size = new Vector2(20, 1);
 		return ground;
 	}
 
 	static void MainGameScene(){
 		Camera("Main Camera", 0, "MainCamera");
 		Sounds();
-		MainGame game = Add<MainGame>(Obj("MainGame"));
+		MainGame game = Obj("MainGame").AddComponent<MainGame>();
 		game.PreGamePopUp = Obj("PreGamePopUp", 0, 0, -3);
 		game.PreGamePopUp.tag = "PreGamePopUp";
-		Add<Collider2D>(game.PreGamePopUp).size = new Vector2(20, 12);
-		Add<PreGamePopUpText>(Text("PreGamePopUpText", 0, 0, game.PreGamePopUp).gameObject);
+		game.PreGamePopUp.AddComponent<Collider2D>().size = new Vector2(20, 12);
+		Text("PreGamePopUpText", 0, 0, game.PreGamePopUp).gameObject.AddComponent<PreGamePopUpText>();
 		game.PausePopUp = Obj("PausePopUp", 0, 0, -1);
 		Button("ResumeButton", 0, 0, game.PausePopUp);
 		game.YourScorePopUp = Obj("YourScorePopUp", 0, 0, -1);
@@ -158,14 +154,14 @@ public static class Scenes {
 		game.scoreInGame3DText = Text("CoinsText", -8, 5);
 		game.bestScoreGUI3DText = Text("BestText", 0, 5);
 		game.bestScore3DText = Text("BestScoreText", 4, 5);
-		Add<ReadyPopupScript>(game.PreGamePopUp).spanner1 = Spanner(6, true);
+		game.PreGamePopUp.AddComponent<ReadyPopupScript>().spanner1 = Spanner(6, true);
 		PlayerScript fish = Player<PlayerScript>("Fish", -3, Ground(0));
 		fish.xPositionToMoveTo = -2;
 		fish.xMoveSpeed = 1;
 		fish.fromWhereMove = -2;
-		Add<Collider>(Obj("TapDetectionBox")).size = new Vector2(20, 12);
-		PlayerLivesScript lives = Add<PlayerLivesScript>(Obj("Lives", -8, 4));
-		Add<SpriteRenderer>(lives.gameObject);
+		Obj("TapDetectionBox").AddComponent<Collider>().size = new Vector2(20, 12);
+		PlayerLivesScript lives = Obj("Lives", -8, 4).AddComponent<PlayerLivesScript>();
+		lives.gameObject.AddComponent<SpriteRenderer>();
 		lives.life1 = new Sprite { name = "life1" };
 		lives.life2 = new Sprite { name = "life2" };
 		lives.life3 = new Sprite { name = "life3" };
@@ -176,14 +172,14 @@ public static class Scenes {
 	/// Camera1 sees the left half of the screen (x below 0), camera2, 100 units on, the right.
 	/// </summary>
 	static void TwoPlayersScene(){
-		MainGame_2Players game = Add<MainGame_2Players>(Obj("MainGame_2Players"));
+		MainGame_2Players game = Obj("MainGame_2Players").AddComponent<MainGame_2Players>();
 		game.camera1 = Camera("Camera1", 0, "MainCamera");
 		game.camera2 = Camera("Camera2", 100, "Untagged");
 		Sounds();
 		game.PreGamePopUp = Obj("PreGamePopUp", 0, 0, -1);
-		Add<ReadyPopupScript_2Player>(game.PreGamePopUp);
-		Add<PreGamePopUpText_Player1>(Text("PreGamePopUpText1", -5, 0, game.PreGamePopUp).gameObject);
-		Add<PreGamePopUpText_Player2>(Text("PreGamePopUpText2", 105, 0, game.PreGamePopUp).gameObject);
+		game.PreGamePopUp.AddComponent<ReadyPopupScript_2Player>();
+		Text("PreGamePopUpText1", -5, 0, game.PreGamePopUp).gameObject.AddComponent<PreGamePopUpText_Player1>();
+		Text("PreGamePopUpText2", 105, 0, game.PreGamePopUp).gameObject.AddComponent<PreGamePopUpText_Player2>();
 		game.PostGamePopUp = Obj("PostGamePopUp", 0, 0, -1);
 		Button("PlayAgainButton", -5, 2, game.PostGamePopUp);
 		Button("MoreGamesButton", -5, 0, game.PostGamePopUp);
@@ -210,7 +206,7 @@ public static class Scenes {
 			Spanner(x + 4, false);
 			PlayerScript_2Players player = Player<PlayerScript_2Players>("Player" + number, x - 2, Ground(x));
 			player.playerNumber = number;
-			Add<Collider>(Obj("TapDetectionBox", x, 0, 0, player.gameObject)).size = new Vector2(10, 12);
+			Obj("TapDetectionBox", x, 0, 0, player.gameObject).AddComponent<Collider>().size = new Vector2(10, 12);
 		}
 	}
 }
