@@ -40,6 +40,8 @@ public class MainGame : MonoBehaviour {
 	/// saved in the editor.
 	/// </summary>
 	public void Awake(){
+		// Resets time scale in case the scene was left while paused.
+		Time.timeScale = 1.0f;
 		PreGamePopUp.SetActive(true);	
 
 		oneJumpButton.SetActive(true);	

@@ -74,6 +74,8 @@ public class SinglePlayerTests : Game {
 		Input.keyDown = KeyCode.Escape;
 		Engine.Frame();
 		Assert.NotNull(Find("PausePopUp"));
+		Load("acc_mainGameScene");
+		Assert.Equal(1, Time.timeScale);
 		Find("MainGame").BroadcastMessage("GameOver");
 		Input.keyDown = KeyCode.Escape;
 		Engine.Frame();
