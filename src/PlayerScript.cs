@@ -99,7 +99,7 @@ public class PlayerScript : MonoBehaviour
 	{
 	SpinAfterCollision();
 	Instantiate(particles_mine,other.transform.position,Quaternion.identity);
-	Destroy ( other.gameObject as Object);
+	Destroy ( other.gameObject);
 	// The two-second wait lets the spin and particles play before GameOver runs.
 	yield return new WaitForSeconds(2);
 	StartCoroutine( mainGameScript.GameOver());
